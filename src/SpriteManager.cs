@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour; serves only as a component marker.
+/// </summary>
+public class SpriteManager : MonoBehaviour {
+}
