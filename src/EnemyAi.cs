@@ -80,7 +80,7 @@ public class EnemyAi : MonoBehaviour {
 			if(aiType == AiType.currency) {
 				AchievementRequirements.coinWasMissed = true;
 			}
-			if(aiType == AiType.good) {
+			if(aiType == AiType.enemy) {
 				if(this.transform.position.x < 0 && teamType == PlayerController.singletonInstance.teamTypeLeft) {
 					AchievementRequirements.pieceWasMissed = true;
 				}
@@ -157,7 +157,7 @@ public class EnemyAi : MonoBehaviour {
 	/// taller piece stays and the other one is hidden.
 	/// </summary>
 	public void TurnOffHit(GameObject hit) {
-		if(aiType != AiType.good) {
+		if(aiType != AiType.enemy) {
 			return;
 		}
 
@@ -182,7 +182,7 @@ public class EnemyAi : MonoBehaviour {
 
 	public void TriggerEnter(GameObject col) {
 		if(col.transform.tag == "Player") {
-			if(aiType == AiType.good) {
+			if(aiType == AiType.enemy) {
 				// The first touch while colObject is active only turns it off and skips the colour
 				// check.
 				if(colObject.activeInHierarchy == true) {
@@ -287,7 +287,7 @@ public class EnemyAi : MonoBehaviour {
 
 		KillBadPieces (col);
 
-		if(col.transform.tag == "Player" && aiType == AiType.good && CheckIfTeamType(col.gameObject) && MenuScript.currentScene == CurrentScene.inGame) {
+		if(col.transform.tag == "Player" && aiType == AiType.enemy && CheckIfTeamType(col.gameObject) && MenuScript.currentScene == CurrentScene.inGame) {
 			ShowHighlighter ();
 			// Score grows by the overlap between the piece's lower edge and the right player's
 			// top, and the piece shrinks by the same amount. For example, with an overlap of 0.3
@@ -329,7 +329,7 @@ public class EnemyAi : MonoBehaviour {
 	}
 	
 	void TriggerExit(GameObject col) {
-		if(col.transform.tag == "Player" && aiType == AiType.good && CheckIfTeamType(col.gameObject)) {
+		if(col.transform.tag == "Player" && aiType == AiType.enemy && CheckIfTeamType(col.gameObject)) {
 			col.gameObject.GetComponent<PlayerInfo>().HideParticle();
 		}
 	}

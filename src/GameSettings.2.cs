@@ -23,7 +23,8 @@ bluePurple
 }
 public enum ControlType{
 	single,
-	dual
+	dual,
+	oppDual
 }
 public enum LockState{
 	unlocked,
@@ -36,7 +37,8 @@ left,
 }
 public enum SpawnType{
 same,
-	mixed
+	mixed,
+	normal
 }
 public enum PieceType{
 	isShort,

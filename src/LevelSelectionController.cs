@@ -3,21 +3,6 @@ using UnityEngine.Advertisements;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public enum ControlType {
-    dual,
-    oppDual
-}
-
-public enum SpawnType {
-    mixed,
-    normal
-}
-
-public enum ScreenStyle {
-    right,
-    left,
-    both
-}
 /// <summary>
 /// Builds the level buttons and works out which levels are unlocked from stored highscores.
 /// </summary>
@@ -380,7 +365,7 @@ public class LevelSelectionController : MonoBehaviour {
         // Multiplies the values set by ButtonPressed, so it must run once per press after the
         // level switch; e.g. level 3 in normal ends with spawn speed 1.2 × 0.8 = 0.96. Lunatic
         // leaves speeds unscaled.
-        if (GameSettings.difficultyMode == DifficultyMode.littleHellNoob) {
+        if (GameSettings.difficultyMode == DifficultyMode.newbie) {
             GameSettings.countBeforeNewDiff = 20;
             GameSettings.speedMulti *= .5f;
             Difficulty.enemySpawnSpeedGlobal *= .5f;

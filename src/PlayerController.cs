@@ -99,7 +99,7 @@ public class PlayerController : MonoBehaviour
 		rightParticle.startColor =rightColor;
 		// Particles still update on the menu and death screens; only movement input is skipped
 		// there.
-		if(MenuScript.currentScene == CurrentScene.dead || MenuScript.currentScene == CurrentScene.menu)
+		if(MenuScript.currentScene == CurrentScene.dead || MenuScript.currentScene == CurrentScene.mainMenu)
 			return;
 
         	MouseController();
@@ -200,7 +200,7 @@ public class PlayerController : MonoBehaviour
 						playerRight.position = mousePosition;
 				        // In this mode a right-side touch also moves the left piece to the
 				        // mirrored x, for example 1.5 puts the left piece at -1.5.
-				        if(GameSettings.controlType == GameSettings.MultiControllers.onlyOtherSide)
+				        if(GameSettings.controlType == ControlType.oppDual)
 				        {
 				        		mousePosition.x = -mousePosition.x;
 				        		playerLeft.position = mousePosition;

@@ -1,0 +1,69 @@
+// Stand-in for Unity's renderers, lights, particles and sound: they keep their values only; no
+// pixels are drawn and no sound is played.
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		public Color color = new Color(1, 1, 1, 1);
+		public Shader shader;
+		public readonly System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+		public void SetColor(string name, Color value) { colors[name] = value; }
+		internal Material Clone() { var m = (Material)MemberwiseClone(); return m; }
+	}
+
+	/// <summary>Each renderer has its own material.</summary>
+	public class Renderer : Component
+	{
+		Material _material;
+		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
+	}
+
+	public class Texture2D : Object
+	{
+		public int width, height;
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class Sprite : Object
+	{
+		public Texture2D texture;
+		public Rect rect;
+		public float pixelsPerUnit;
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+		{
+			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture?.name };
+		}
+	}
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = new Color(1, 1, 1, 1);
+		public int sortingOrder;
+	}
+
+	public class Light : Behaviour
+	{
+		public Color color = new Color(1, 1, 1, 1);
+	}
+
+	public class ParticleSystem : Component
+	{
+		public Color startColor = new Color(1, 1, 1, 1);
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+	}
+}
