@@ -170,6 +170,7 @@ public static class GameScene1
 		Button("Normal", d, () => menu.SetDifficulty(1));
 		Button("Lunatic", d, () => menu.SetDifficulty(2));
 		Button("Menu", d, () => menu.SetMenu("MainMenu"));
+		menu.displayDifficulty.SetActive(false);
 
 		menu.displaySelection = Panel("LevelList", c);
 		Transform l = menu.displaySelection.transform;
@@ -221,6 +222,7 @@ public static class GameScene1
 		Button("Next", s, () => store.PrevOrNext(1));
 		store.textBuyButton = Button("Buy", s, store.Buy).LabelOf();
 		Button("Menu", s, () => menu.SetMenu("MainMenu"));
+		menu.displayStoreMenu.SetActive(false);
 
 		menu.displayInGameMenu = Panel("Game", c);
 		Transform g = menu.displayInGameMenu.transform;

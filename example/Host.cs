@@ -32,7 +32,9 @@ public static class Host
 		go.GetComponent<Button>()?.onClick.Invoke();
 		foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
 			h.OnPointerClick(new PointerEventData());
+		int loads = Engine.sceneLoads;
 		Engine.Frame();
+		if (Engine.sceneLoads != loads) Engine.Frame();
 		return true;
 	}
 

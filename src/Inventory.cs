@@ -160,11 +160,11 @@ public class Inventory : MonoBehaviour {
 
 
     /// <summary>
-    /// The saved "cv" value is not read here; money always starts at the fixed amount.
+    /// Money starts at the coins that AddMoney saved under "cv".
     /// </summary>
     public void LoadMoney()
     {
-        money = 25252524;
+        money = PlayerPrefs.GetFloat("cv");
       
     }
 }

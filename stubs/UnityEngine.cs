@@ -262,6 +262,8 @@ namespace UnityEngine
 		internal static HashSet<Object> toDestroy = new HashSet<Object>();
 		internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static string pendingScene;
+		/// <summary>How many scenes have been loaded.</summary>
+		public static int sceneLoads;
 		internal static bool building;
 		static HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -272,14 +274,13 @@ namespace UnityEngine
 		/// <summary>Registers the code that builds a scene under its name.</summary>
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		/// <summary>Clears the engine's state, for a host that starts over.</summary>
+		/// <summary>Clears the engine's state but the PlayerPrefs, for a host that starts over.</summary>
 		public static void Reset()
 		{
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); toDestroy.Clear(); touching.Clear();
 			pendingScene = null;
 			Time.Reset();
 			Input.Clear();
-			PlayerPrefs.DeleteAll();
 			Application.quitRequested = false;
 		}
 
@@ -290,6 +291,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList())
 				if (go.transform.parent is null && !go.dontDestroy) Kill(go);
 			Sweep();
+			sceneLoads++;
 			building = true;
 			int first = behaviours.Count;
 			try { scenes[name](); }
