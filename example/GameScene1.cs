@@ -97,13 +97,14 @@ public static class GameScene1
 		juice.colorB = new Color(0.5f, 0.2f, 0.8f);
 
 		sound.inGameMusic = Obj("Music").AddComponent<AudioSource>();
+		sound.inGameMusic.volume = 0.5f;
+		sound.inGameMusic.gameObject.AddComponent<PitchChange>();
 		sound.audios = new AudioClip[10];
 		for (int i = 0; i < 10; i++) sound.audios[i] = new AudioClip { name = "level" + (i + 1) };
-		GameObject energy = Obj("EnergySound");
-		energy.AddComponent<AudioSource>();
-		energy.AddComponent<PitchChange>();
-		energy.AddComponent<TimedOff>().timeOff = 1;
-		sound.energySound = energy;
+		sound.energySound = Obj("EnergySound");
+		sound.energySound.AddComponent<AudioSource>();
+		sound.energySound.AddComponent<TimedOff>().timeOff = 1;
+		sound.energySound.SetActive(false);
 
 		// The two lanes: backgrounds and players.
 		players.backgroundLeft = Obj("BackgroundLeft", null, -1.6f, 5);
@@ -243,6 +244,7 @@ public static class GameScene1
 		Button("Levels", x, () => menu.SetMenu("InSelection"));
 		Button("Menu", x, () => menu.SetMenu("MainMenu"));
 		menu.buttonNext = Button("Next", x, menu.NextLevel);
+		Button("Options", x, menu.ToggleOption);
 
 		menu.optionMenus = Panel("Options", c);
 		Transform o = menu.optionMenus.transform;

@@ -62,8 +62,10 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		float _volume = 1f;
 		public AudioClip clip;
-		public float volume = 1f;
 		public float pitch = 1f;
+		/// <summary>Held between 0 and 1, as in Unity.</summary>
+		public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
 	}
 }

@@ -139,3 +139,28 @@ public class PlayTests
 		Assert.Equal("level2", SoundController.singletonInstance.inGameMusic.clip.name);
 	}
 }
+
+public class LaneTests
+{
+	[Fact]
+	public void ASwitchRecoloursItsLaneACoinPaysAndATouchMovesThePlayerOnItsHalf()
+	{
+		Scene.Start();
+		Scene.Play("Newbie");
+		Spawner.singletonInstance.IncreaseDifficulty();
+		EnemyAi rightSwitch = GameScene1.pieces.Find(e => e.aiType == AiType.colorSwitch && e.gameObject.activeSelf && e.transform.position.x > 0);
+		Host.Run("key RightArrow 22");
+		Host.Wait(540);
+
+		Assert.False(rightSwitch.gameObject.activeSelf);
+		Assert.Equal(rightSwitch.teamType, Scene.Players.teamTypeRight);
+		Assert.Equal(1f, Inventory.singletonInstance.money);
+		Assert.Contains("Game/Coins: 1", Host.Screen());
+
+		Host.Run("touch 100 500 3");
+		Assert.Equal(-2.5f, Scene.Players.playerLeft.position.x, 2);
+		Host.Run("touch 300 500 3");
+		Assert.Equal(-2.5f, Scene.Players.playerLeft.position.x, 2);
+		Assert.Equal(2.1f, Scene.Players.playerRight.position.x, 2);
+	}
+}
