@@ -20,6 +20,7 @@ public static class GameScene1
 		var go = new GameObject(name);
 		if (parent != null) go.transform.SetParent(parent);
 		go.transform.localPosition = new Vector3(x, y, 0);
+		go.transform.localScale = Vector3.one;
 		return go;
 	}
 

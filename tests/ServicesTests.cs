@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using Prime31;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class ServicesTests
+{
+	static void Clear()
+	{
+		Highscores.singletonInstance.score = 98;
+		Scene.Drop(Scene.Players.teamTypeRight);
+		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+	}
+
+	[Fact]
+	public void AchievementsUnlockedSignedOutAreKeptAndPushedOnceSignedIn()
+	{
+		Scene.Start();
+		Assert.True(PlayGameServices.isSignedIn());
+		Scene.Press("SignIn");
+		Assert.False(PlayGameServices.isSignedIn());
+		Scene.Play("Newbie");
+		Clear();
+		Assert.StartsWith("1/0/0/0/", PlayerPrefs.GetString("pa"));
+		Assert.Empty(PlayGameServices.achievements);
+		Assert.Empty(PlayGameServices.leaderboards);
+
+		Scene.Start(keepPrefs: true);
+		Assert.True(PlayGameServiceController.singletonInstance.hasBeenUnlocked[0]);
+		Scene.Press("Play", "Newbie");
+		Assert.Contains("YOUR_ACHIEVEMENT_ID_0", PlayGameServices.achievements);
+		Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID_1", PlayGameServices.achievements);
+
+		Scene.Press("LEVEL 2");
+		Highscores.singletonInstance.score = 40;
+		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Assert.Equal(40, PlayGameServices.leaderboards["YOUR_LEADERBOARD_ID_1"]);
+		Scene.Press("Menu", "SubmitScores");
+		Assert.Equal(10, PlayGameServices.leaderboards.Count);
+		Assert.Equal(0, PlayGameServices.leaderboards["YOUR_LEADERBOARD_ID_0"]);
+	}
+
+	[Fact]
+	public void LeaderboardsAndAchievementsShowWhatTheServiceHolds()
+	{
+		Scene.Start();
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_0", 120, "");
+		PlayGameServices.signOut();
+		var output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Scene.Press("Leaderboards", "Achievements", "Play", "Newbie", "LEVEL 1");
+			Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+			Scene.Press("LevelLeaderboard");
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("Leaderboards: YOUR_LEADERBOARD_ID_0=120", output.ToString());
+		Assert.Contains("Achievements:", output.ToString());
+		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID_0: 120", output.ToString());
+	}
+
+	[Fact]
+	public void TheAchievementStringRoundTrips()
+	{
+		Scene.Start();
+		PlayGameServiceController games = PlayGameServiceController.singletonInstance;
+		games.hasBeenUnlocked[3] = games.hasBeenUnlocked[9] = true;
+		games.SaveAllAchievements();
+		Assert.Equal("0/0/0/1/0/0/0/0/0/1", PlayerPrefs.GetString("pa"));
+
+		Scene.Start(keepPrefs: true);
+		Assert.Equal(new[] { false, false, false, true, false, false, false, false, false, true }, PlayGameServiceController.singletonInstance.hasBeenUnlocked);
+		PlayerPrefs.SetString("pa", "");
+		PlayGameServiceController.singletonInstance.LoadAchievementsData();
+		Assert.True(PlayGameServiceController.singletonInstance.hasBeenUnlocked[9]);
+	}
+
+	[Fact]
+	public void EveryThirdDeathShowsAnAdAndARewardedVideoPays()
+	{
+		Scene.Start();
+		Scene.Press("FreeCoins");
+		Assert.Equal(50f, PlayerPrefs.GetFloat("cv"));
+
+		var output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Scene.Play("Newbie");
+			for (int death = 1; death <= 3; death++)
+			{
+				Assert.DoesNotContain(" ad", output.ToString());
+				Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+				Scene.Press("Restart");
+			}
+		}
+		finally { Console.SetOut(console); }
+		Assert.Matches("Interstitial ad shows|Video ad: Finished", output.ToString());
+		Assert.Equal(0, GameSettings.deathCount);
+		Assert.Equal(3, PlayerPrefs.GetInt("deathcount"));
+		Assert.Equal(50f, Inventory.singletonInstance.money);
+	}
+
+	[Fact]
+	public void OnlyAFinishedRewardedVideoPays()
+	{
+		Scene.Start();
+		AdController ads = AdController.singletonInstance;
+		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })
+		{
+			Advertisement.nextResult = result;
+			ads.ShowUnityVideoAd(true);
+		}
+		ads.ShowUnityVideoAd(false);
+		Assert.Equal(0f, Inventory.singletonInstance.money);
+		ads.ShowUnityVideoAd(true);
+		Assert.Equal(50f, Inventory.singletonInstance.money);
+	}
+}
