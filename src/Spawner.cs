@@ -152,9 +152,9 @@ public class Spawner : MonoBehaviour {
 		if(cannotSpawnLeft||cannotSpawnRight){
 			
 			// colorIndex has already moved past the two markers of the last wave, so the previous
-			// slot holds the second one (at negative x); the current slot is only the next pool
-			// entry.
-			int nextIndex=colorIndex;
+			// slot holds the second one (at negative x) and the slot before it the first one.
+			int nextIndex=colorIndex-2;
+			if(nextIndex<=-1)nextIndex+=colorList.Count;
 			int previousIndex=colorIndex-1;
 			if(previousIndex<=-1)previousIndex=colorList.Count-1;
 

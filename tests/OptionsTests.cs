@@ -55,7 +55,7 @@ public class OptionsTests
 		Assert.Equal((2, 1f, ScreenStyle.both), (GameSettings.numOfColors, GameSettings.speedMulti, GameSettings.screenStyle));
 
 		Scene.Play("Newbie");
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 		Scene.Press("Options", "Faster", "Faster", "Slower", "MoreSpawn", "LessSpawn", "LessSpawn", "Restart");
 		float speed = 0.5f + 0.1f + 0.1f - 0.1f, spawn = 0.5f + 0.05f - 0.05f - 0.05f;
 		Assert.Equal(7f * speed, Difficulty.enemyMoveSpeed, 4);

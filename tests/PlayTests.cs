@@ -74,7 +74,7 @@ public class PlayTests
 		Scene.Start();
 		Scene.Play("Newbie");
 		Scene.Drop(Scene.Players.teamTypeRight);
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 
 		string screen = Host.Screen();
 		Assert.Contains("Death/GameOver: GAME OVER", screen);
@@ -91,7 +91,7 @@ public class PlayTests
 		Highscores.singletonInstance.score = 98;
 		Scene.Drop(Scene.Players.teamTypeRight);
 		Assert.Equal("LEVEL 2 UNLOCKED!!", MenuScript.singletonInstance.textLevelUnlockedInGame.text);
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 
 		string screen = Host.Screen();
 		Assert.Contains("Death/GameOver: CLEARED!", screen);
@@ -108,9 +108,7 @@ public class PlayTests
 	{
 		Scene.Start();
 		Scene.Play("Newbie");
-		Highscores.singletonInstance.score = 98;
-		Scene.Drop(Scene.Players.teamTypeRight);
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.ClearLevel();
 		MenuScript dying = MenuScript.singletonInstance;
 
 		Scene.Press("Restart");
@@ -120,18 +118,16 @@ public class PlayTests
 		Host.Wait(121);
 		Assert.Contains(GameScene1.pieces, e => e.gameObject.activeSelf);
 
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 		Scene.Press("Levels");
 		Assert.StartsWith("[LevelList]", Host.Screen());
 		Scene.Press("LEVEL 1");
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 		Scene.Press("Menu");
 		Assert.StartsWith("[MainMenu]", Host.Screen());
 
 		Scene.Press("Play", "Newbie", "LEVEL 1");
-		Highscores.singletonInstance.score = 98;
-		Scene.Drop(Scene.Players.teamTypeRight);
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.ClearLevel();
 		Scene.Press("Next");
 		Assert.StartsWith("[Game]", Host.Screen());
 		Assert.Equal(1, LevelSelectionController.level);
@@ -156,6 +152,8 @@ public class LaneTests
 		Assert.Equal(rightSwitch.teamType, Scene.Players.teamTypeRight);
 		Assert.Equal(1f, Inventory.singletonInstance.money);
 		Assert.Contains("Game/Coins: 1", Host.Screen());
+		Assert.False(Spawner.singletonInstance.cannotSpawnLeft || Spawner.singletonInstance.cannotSpawnRight);
+		Assert.Contains(GameScene1.pieces, e => e.aiType == AiType.enemy && e.gameObject.activeSelf);
 
 		Host.Run("touch 100 500 3");
 		Assert.Equal(-2.5f, Scene.Players.playerLeft.position.x, 2);

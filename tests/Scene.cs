@@ -44,5 +44,16 @@ static class Scene
 
 	public static TeamType Other(TeamType team) { return team == TeamType.red ? TeamType.cyan : TeamType.red; }
 
+	/// <summary>A piece of the other colour over the right player ends the round.</summary>
+	public static void Die() { Drop(Other(Players.teamTypeRight)); }
+
+	/// <summary>From 98, one caught piece takes the score past 100; then the round ends.</summary>
+	public static void ClearLevel()
+	{
+		Highscores.singletonInstance.score = 98;
+		Drop(Players.teamTypeRight);
+		Die();
+	}
+
 	public static PlayerController Players { get { return PlayerController.singletonInstance; } }
 }

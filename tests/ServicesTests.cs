@@ -7,13 +7,6 @@ using Xunit;
 
 public class ServicesTests
 {
-	static void Clear()
-	{
-		Highscores.singletonInstance.score = 98;
-		Scene.Drop(Scene.Players.teamTypeRight);
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
-	}
-
 	[Fact]
 	public void AchievementsUnlockedSignedOutAreKeptAndPushedOnceSignedIn()
 	{
@@ -22,7 +15,7 @@ public class ServicesTests
 		Scene.Press("SignIn");
 		Assert.False(PlayGameServices.isSignedIn());
 		Scene.Play("Newbie");
-		Clear();
+		Scene.ClearLevel();
 		Assert.StartsWith("1/0/0/0/", PlayerPrefs.GetString("pa"));
 		Assert.Empty(PlayGameServices.achievements);
 		Assert.Empty(PlayGameServices.leaderboards);
@@ -35,7 +28,7 @@ public class ServicesTests
 
 		Scene.Press("LEVEL 2");
 		Highscores.singletonInstance.score = 40;
-		Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+		Scene.Die();
 		Assert.Equal(40, PlayGameServices.leaderboards["YOUR_LEADERBOARD_ID_1"]);
 		Scene.Press("Menu", "SubmitScores");
 		Assert.Equal(10, PlayGameServices.leaderboards.Count);
@@ -54,7 +47,7 @@ public class ServicesTests
 		try
 		{
 			Scene.Press("Leaderboards", "Achievements", "Play", "Newbie", "LEVEL 1");
-			Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+			Scene.Die();
 			Scene.Press("LevelLeaderboard");
 		}
 		finally { Console.SetOut(console); }
@@ -95,7 +88,7 @@ public class ServicesTests
 			for (int death = 1; death <= 3; death++)
 			{
 				Assert.DoesNotContain(" ad", output.ToString());
-				Scene.Drop(Scene.Other(Scene.Players.teamTypeRight));
+				Scene.Die();
 				Scene.Press("Restart");
 			}
 		}
