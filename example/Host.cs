@@ -62,14 +62,18 @@ public static class Host
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
-		switch (w[0])
+		try
 		{
-			case "press": return Press(line.Trim().Substring(6));
-			case "key": Key(Enum.Parse<KeyCode>(w[1]), w.Length > 2 ? int.Parse(w[2]) : 1); return true;
-			case "touch": Touch(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), w.Length > 3 ? int.Parse(w[3]) : 1); return true;
-			case "wait": Wait(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
-			case "quit": Application.Quit(); return true;
+			switch (w[0])
+			{
+				case "press": return Press(line.Trim().Substring(6));
+				case "key": Key(Enum.Parse<KeyCode>(w[1]), w.Length > 2 ? int.Parse(w[2]) : 1); return true;
+				case "touch": Touch(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), w.Length > 3 ? int.Parse(w[3]) : 1); return true;
+				case "wait": Wait(w.Length > 1 ? int.Parse(w[1]) : 1); return true;
+				case "quit": Application.Quit(); return true;
+			}
 		}
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { }
 		return false;
 	}
 

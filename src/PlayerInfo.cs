@@ -11,12 +11,13 @@ public class PlayerInfo : MonoBehaviour
 
 	public void ShowParticle()
 	{
-		// Shows the hit particle; nothing here hides it again.
+		// Shows the hit particle; HideParticle hides it again.
 		hitParticle.SetActive(true);
 	}
 
 	public void HideParticle()
 	{
+		hitParticle.SetActive(false);
 	}
 
 }

@@ -117,7 +117,7 @@ namespace UnityEngine
 			if (pair.a is Collider2D) message += "2D";
 			foreach (var (me, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
 				foreach (MonoBehaviour s in me.gameObject.components.OfType<MonoBehaviour>().ToList())
-					if (me.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy && s.enabled)
+					if (!me.destroyed && !other.destroyed && me.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy && s.enabled)
 						Engine.Send(s, message, other);
 		}
 	}
