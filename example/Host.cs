@@ -24,7 +24,8 @@ public static class Host
 		for (int i = 0; i < frames && !Application.quitRequested; i++) Engine.Frame();
 	}
 
-	/// <summary>Clicks the active object of that name: its Button and its click handlers.</summary>
+	/// <summary>Clicks the active object of that name: its Button and its click handlers, the
+	/// mouse button released in that frame.</summary>
 	public static bool Press(string name)
 	{
 		GameObject go = Engine.Objects().FirstOrDefault(o => o.activeInHierarchy && o.name == name);
@@ -33,7 +34,9 @@ public static class Host
 		foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
 			h.OnPointerClick(new PointerEventData());
 		int loads = Engine.sceneLoads;
+		Input.mouseUp = true;
 		Engine.Frame();
+		Input.mouseUp = false;
 		if (Engine.sceneLoads != loads) Engine.Frame();
 		return true;
 	}

@@ -1,5 +1,7 @@
 // Stand-in for Unity's renderers, lights, particles and sound: they keep their values only; no
 // pixels are drawn and no sound is played.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Shader : Object
@@ -11,9 +13,9 @@ namespace UnityEngine
 	{
 		public Color color = new Color(1, 1, 1, 1);
 		public Shader shader;
-		public readonly System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+		public Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string name, Color value) { colors[name] = value; }
-		internal Material Clone() { var m = (Material)MemberwiseClone(); return m; }
+		internal Material Clone() { var m = (Material)MemberwiseClone(); m.colors = new Dictionary<string, Color>(colors); return m; }
 	}
 
 	/// <summary>Each renderer has its own material.</summary>

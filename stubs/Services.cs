@@ -19,7 +19,7 @@ namespace UnityEngine
 		internal static void Reset() { deltaTime = fixedStep; timeScale = 1f; time = 0; frameCount = 0; }
 	}
 
-	public enum KeyCode { None, A, D, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Escape }
+	public enum KeyCode { A, D, LeftArrow, RightArrow }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

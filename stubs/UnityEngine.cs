@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
+#pragma warning disable CS0660, CS0661 // == compares as Unity does; collections keep reference equality
 namespace UnityEngine
 {
 	public class Object
@@ -19,8 +20,6 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) { return Gone(a) ? Gone(b) : !Gone(b) && ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !Gone(o); }
-		public override bool Equals(object o) { return o is Object u && this == u; }
-		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
 		/// <summary>Takes effect at the end of the frame, as in Unity.</summary>
 		public static void Destroy(Object obj) { if (!Gone(obj)) Engine.toDestroy.Add(obj); }
