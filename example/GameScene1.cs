@@ -154,6 +154,7 @@ public static class GameScene1
 		Button("Store", m, menu.StartStore);
 		Button("Options", m, menu.ToggleOption);
 		games.textSignInButton = Button("SignIn", m, games.SignButtonPressed, "SIGN IN / OUT").LabelOf();
+		Button("SignOut", m, games.SignOut);
 		Button("Leaderboards", m, games.ShowAllLeaderboard);
 		Button("Achievements", m, games.ShowAchievements);
 		Button("SubmitScores", m, games.SubmitAllScores);
