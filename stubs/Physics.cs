@@ -82,11 +82,15 @@ namespace UnityEngine
 			return hitInfo.collider != null;
 		}
 
+		/// <summary>A box scaled to nothing touches nothing.</summary>
+		static bool Empty(Vector3 min, Vector3 max, bool flat) { return min.x == max.x || min.y == max.y || !flat && min.z == max.z; }
+
 		static bool Overlap(Collider a, Collider b)
 		{
 			var (amin, amax) = a.Box();
 			var (bmin, bmax) = b.Box();
 			bool flat = a is Collider2D;
+			if (Empty(amin, amax, flat) || Empty(bmin, bmax, flat)) return false;
 			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y
 				&& (flat || amin.z <= bmax.z && bmin.z <= amax.z);
 		}

@@ -16,15 +16,14 @@ public class ServicesTests
 		Assert.False(PlayGameServices.isSignedIn());
 		Scene.Play("Newbie");
 		Scene.ClearLevel();
-		Assert.StartsWith("1/0/0/0/", PlayerPrefs.GetString("pa"));
+		Assert.Equal("1/0/0/0/0/0/0/0/0/0", PlayerPrefs.GetString("pa"));
 		Assert.Empty(PlayGameServices.achievements);
 		Assert.Empty(PlayGameServices.leaderboards);
 
 		Scene.Start(keepPrefs: true);
 		Assert.True(PlayGameServiceController.singletonInstance.hasBeenUnlocked[0]);
 		Scene.Press("Play", "Newbie");
-		Assert.Contains("YOUR_ACHIEVEMENT_ID_0", PlayGameServices.achievements);
-		Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID_1", PlayGameServices.achievements);
+		Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_0" }, PlayGameServices.achievements);
 
 		Scene.Press("LEVEL 2");
 		Highscores.singletonInstance.score = 40;
@@ -54,6 +53,35 @@ public class ServicesTests
 		Assert.Contains("Leaderboards: YOUR_LEADERBOARD_ID_0=120", output.ToString());
 		Assert.Contains("Achievements:", output.ToString());
 		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID_0: 120", output.ToString());
+	}
+
+	[Fact]
+	public void AchievementsFollowTheirThresholds()
+	{
+		Scene.Start();
+		Scene.Play("Newbie");
+		bool[] unlocked = PlayGameServiceController.singletonInstance.hasBeenUnlocked;
+		Highscores.singletonInstance.score = 200;
+		LevelSelectionController.level = 8;
+		LevelSelectionController.singletonInstance.UnlockLevel();
+		Assert.Equal(new[] { true, true, true, false }, unlocked[..4]);
+		Assert.True(unlocked[9]);
+
+		EnemyAi coin = GameScene1.pieces.Find(e => e.aiType == AiType.currency);
+		AchievementRequirements.coinThisRound = 48;
+		AchievementRequirements.coinWasMissed = true;
+		coin.TriggerEnter(Scene.Players.playerRight.gameObject);
+		Assert.False(unlocked[4]);
+		AchievementRequirements.coinWasMissed = false;
+		coin.TriggerEnter(Scene.Players.playerRight.gameObject);
+		Assert.True(unlocked[4]);
+		Assert.False(unlocked[5]);
+		Assert.Equal(2f, Inventory.singletonInstance.money);
+
+		AchievementRequirements.pieceThisRound = 24;
+		Scene.Drop(Scene.Players.teamTypeRight);
+		Assert.Equal(25, AchievementRequirements.pieceThisRound);
+		Assert.True(unlocked[6]);
 	}
 
 	[Fact]
