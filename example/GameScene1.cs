@@ -112,8 +112,8 @@ public static class GameScene1
 		players.backgroundLeft.AddComponent<Renderer>();
 		players.backgroundRight = Obj("BackgroundRight", null, 1.6f, 5);
 		players.backgroundRight.AddComponent<Renderer>();
-		players.playerLeft = Player("PlayerLeft", players, out players.leftParticle, out players.playerLeftSpriteRend, out players.playerLeftRb);
-		players.playerRight = Player("PlayerRight", players, out players.rightParticle, out players.playerRightSpriteRend, out players.playerRightRb);
+		players.playerLeft = Player("PlayerLeft", out players.leftParticle, out players.playerLeftSpriteRend, out players.playerLeftRb);
+		players.playerRight = Player("PlayerRight", out players.rightParticle, out players.playerRightSpriteRend, out players.playerRightRb);
 		players.playerLeftMat = players.playerLeft.GetComponent<Renderer>().material;
 		players.playerRightMat = players.playerRight.GetComponent<Renderer>().material;
 		gui.boundaries = Obj("Boundaries");
@@ -275,7 +275,7 @@ public static class GameScene1
 		notification.gameObjectNotification.SetActive(false);
 	}
 
-	static Transform Player(string name, PlayerController players, out ParticleSystem particle, out SpriteRenderer sprite, out Rigidbody body)
+	static Transform Player(string name, out ParticleSystem particle, out SpriteRenderer sprite, out Rigidbody body)
 	{
 		bool left = name.EndsWith("Left");
 		GameObject p = Obj(name, null, left ? -1 : 1, -0.5f);

@@ -91,7 +91,7 @@ public static class Host
 			Text t = go.GetComponent<Text>();
 			if (t != null && t.enabled && t.text != "") sb.AppendLine("  " + go.transform.parent?.name + "/" + go.name + ": " + t.text);
 		}
-		if (GameScene1.panels[4].activeInHierarchy)
+		if (MenuScript.singletonInstance.displayInGameMenu.activeInHierarchy)
 		{
 			PlayerController pc = PlayerController.singletonInstance;
 			sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  players: left x={0:F2} {1}, right x={2:F2} {3}",
