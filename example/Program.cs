@@ -10,7 +10,8 @@ Console.Write(Host.Screen());
 string line;
 while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 {
-	if (!Host.Run(line)) Console.WriteLine("? press NAME | key KEY N | touch X Y N | wait N | quit");
+	if (!Host.Run(line))
+		Console.WriteLine(line.StartsWith("press ") ? "? nothing named" + line.Substring(5) + " is on the screen" : "? press NAME | key KEY N | touch X Y N | wait N | quit");
 	Console.Write(Host.Screen());
 }
 PlayerPrefs.Save(prefs);
