@@ -55,5 +55,16 @@ static class Scene
 		Die();
 	}
 
+	/// <summary>What the game prints to the console while it acts.</summary>
+	public static string Printed(Action act)
+	{
+		var output = new System.IO.StringWriter();
+		System.IO.TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try { act(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
 	public static PlayerController Players { get { return PlayerController.singletonInstance; } }
 }

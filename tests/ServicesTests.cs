@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Prime31;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -40,19 +39,15 @@ public class ServicesTests
 		Scene.Start();
 		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_0", 120, "");
 		PlayGameServices.signOut();
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
+		string output = Scene.Printed(() =>
 		{
 			Scene.Press("Leaderboards", "Achievements", "Play", "Newbie", "LEVEL 1");
 			Scene.Die();
 			Scene.Press("LevelLeaderboard");
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("Leaderboards: YOUR_LEADERBOARD_ID_0=120", output.ToString());
-		Assert.Contains("Achievements:", output.ToString());
-		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID_0: 120", output.ToString());
+		});
+		Assert.Contains("Leaderboards: YOUR_LEADERBOARD_ID_0=120", output);
+		Assert.Contains("Achievements:", output);
+		Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID_0: 120", output);
 	}
 
 	[Fact]
@@ -107,21 +102,9 @@ public class ServicesTests
 		Scene.Press("FreeCoins");
 		Assert.Equal(50f, PlayerPrefs.GetFloat("cv"));
 
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			Scene.Play("Newbie");
-			for (int death = 1; death <= 3; death++)
-			{
-				Assert.DoesNotContain(" ad", output.ToString());
-				Scene.Die();
-				Scene.Press("Restart");
-			}
-		}
-		finally { Console.SetOut(console); }
-		Assert.Matches("Interstitial ad shows|Video ad: Finished", output.ToString());
+		Action death = () => { Scene.Die(); Scene.Press("Restart"); };
+		Assert.DoesNotContain(" ad", Scene.Printed(() => { Scene.Play("Newbie"); death(); death(); }));
+		Assert.Matches("Interstitial ad shows|Video ad: Finished", Scene.Printed(death));
 		Assert.Equal(0, GameSettings.deathCount);
 		Assert.Equal(3, PlayerPrefs.GetInt("deathcount"));
 		Assert.Equal(50f, Inventory.singletonInstance.money);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,13 +19,9 @@ public class StartTests
 	public void RateAndLikeOpenTheirPagesAndQuitEnds()
 	{
 		Scene.Start();
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try { Scene.Press("Rate", "Like"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("Opening URL: https://play.google.com/store/apps/details?id=", output.ToString());
-		Assert.Contains("Opening URL: fb://page/", output.ToString());
+		string output = Scene.Printed(() => Scene.Press("Rate", "Like"));
+		Assert.Contains("Opening URL: https://play.google.com/store/apps/details?id=", output);
+		Assert.Contains("Opening URL: fb://page/", output);
 
 		Assert.True(Host.Run("press Quit"));
 		Assert.True(Application.quitRequested);
