@@ -75,12 +75,12 @@ public class EnemyAi : MonoBehaviour {
 		}
 
 		// Below y = -6 the piece is off screen; a missed coin, or a missed piece of the lane's
-		// colour, spoils the no-miss achievements for this round.
+		// colour (a caught one has no height left), spoils the no-miss achievements for this round.
 		if(this.transform.position.y <= -6) {
 			if(aiType == AiType.currency) {
 				AchievementRequirements.coinWasMissed = true;
 			}
-			if(aiType == AiType.enemy) {
+			if(aiType == AiType.enemy && this.transform.localScale.y > 0) {
 				if(this.transform.position.x < 0 && teamType == PlayerController.singletonInstance.teamTypeLeft) {
 					AchievementRequirements.pieceWasMissed = true;
 				}
@@ -306,7 +306,7 @@ public class EnemyAi : MonoBehaviour {
 							LevelSelectionController.singletonInstance.UnlockLevel();
 						}
 				}
-			}else {
+			}else if(this.transform.localScale.y > 0) {
 				AchievementRequirements.pieceThisRound ++;
 				if(AchievementRequirements.pieceThisRound >= 25 && AchievementRequirements.pieceWasMissed == false) {
 					PlayGameServiceController.singletonInstance.UnlockAchievement(6);
@@ -317,8 +317,8 @@ public class EnemyAi : MonoBehaviour {
 				if(AchievementRequirements.pieceThisRound >= 100 && AchievementRequirements.pieceWasMissed == false) {
 					PlayGameServiceController.singletonInstance.UnlockAchievement(8);
 				}
-				// Once the piece's centre falls below the player's top, the piece counts as caught
-				// and its height is set to zero.
+				// Once the piece's centre falls below the player's top, the piece counts as caught,
+				// once, and its height is set to zero.
 				this.transform.localScale= new Vector3(this.transform.localScale.x, 0, this.transform.localScale.z);
 			}
 		}

@@ -86,6 +86,9 @@ public class Highscores : MonoBehaviour
 	        // A stored entry that is not a number makes float.Parse throw.
 	        listToUse.Add(float.Parse(scores2[i]));
         }
+		// A list saved before levels were added gets a zero for each new level.
+		while(listToUse.Count < LevelSelectionController.singletonInstance.numberOfLevels)
+			listToUse.Add(0);
     }
 
     public List<float> GetListToUse()
@@ -121,8 +124,6 @@ public class Highscores : MonoBehaviour
     {
 		List<float> listToUse = GetListToUse();
 
-		// Throws if the level index is past the stored list, such as when levels were added after
-		// the scores were saved.
 		if (score > listToUse[LevelSelectionController.level])
 		{
             listToUse[LevelSelectionController.level] = score;

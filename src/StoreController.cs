@@ -78,10 +78,11 @@ public class StoreController : MonoBehaviour {
 		textName.text=ItemGenerator.singletonInstance.items[currentCar].myName;
 		textCost.text=ItemGenerator.singletonInstance.items[currentCar].myCost.ToString();
 		textMoney.text=Inventory.singletonInstance.money.ToString();
-		// Creates a new sprite every frame from the item texture.
-		imageDisplay[currentCar].sprite=Sprite.Create(ItemGenerator.singletonInstance.items[currentCar].myTexture2D,
-			new Rect(0,0,ItemGenerator.singletonInstance.items[currentCar].myTexture2D.width,
-				ItemGenerator.singletonInstance.items[currentCar].myTexture2D.height),Vector2.zero);
+		// Makes the page's sprite only while the image does not show the item texture yet.
+		if(imageDisplay[currentCar].sprite==null||imageDisplay[currentCar].sprite.texture!=ItemGenerator.singletonInstance.items[currentCar].myTexture2D)
+			imageDisplay[currentCar].sprite=Sprite.Create(ItemGenerator.singletonInstance.items[currentCar].myTexture2D,
+				new Rect(0,0,ItemGenerator.singletonInstance.items[currentCar].myTexture2D.width,
+					ItemGenerator.singletonInstance.items[currentCar].myTexture2D.height),Vector2.zero);
 
 		if(ItemGenerator.singletonInstance.items[currentCar].myQuantity>=1){
 			textCost.enabled=false;

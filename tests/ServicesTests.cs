@@ -77,6 +77,10 @@ public class ServicesTests
 		Scene.Drop(Scene.Players.teamTypeRight);
 		Assert.Equal(25, AchievementRequirements.pieceThisRound);
 		Assert.True(unlocked[6]);
+		EnemyAi caught = GameScene1.pieces.Find(e => e.gameObject.activeSelf && e.transform.localScale.y == 0);
+		Host.Wait(240);
+		Assert.False(caught.gameObject.activeSelf);
+		Assert.False(AchievementRequirements.pieceWasMissed);
 	}
 
 	[Fact]

@@ -13,6 +13,9 @@ public class StoreTests
 		Scene.Press("Store", "Next");
 		Assert.Contains("Store/ItemName: Ghost", Host.Screen());
 		Assert.Contains("Store/ItemCost: 500", Host.Screen());
+		Sprite shown = Store.imageDisplay[1].sprite;
+		Host.Wait(1);
+		Assert.Same(shown, Store.imageDisplay[1].sprite);
 		Scene.Press("Buy");
 
 		Assert.Contains("Store/Money: 50", Host.Screen());
