@@ -148,8 +148,7 @@ public class Inventory : MonoBehaviour {
         Rect sRect = PlayerController.singletonInstance.playerRight.GetComponent<PlayerInfo>().mySprite.sprite.rect;
         Vector2 pivot = new Vector2(0.5f, 0.5f );
         float sPx = PlayerController.singletonInstance.playerRight.GetComponent<PlayerInfo>().mySprite.sprite.pixelsPerUnit; 
-        Sprite tmpSprite = Sprite.Create(texture2D, sRect, pivot, sPx);
-        return tmpSprite;
+        return Sprite.Create(texture2D, sRect, pivot, sPx);
     }
 
     public void AddMoney(float i)

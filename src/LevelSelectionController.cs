@@ -59,7 +59,7 @@ public class LevelSelectionController : MonoBehaviour {
 
         prefabButton.SetActive(false);
         for (int i = 0; i < numberOfLevels; i++) {
-            GameObject button = Instantiate(prefabButton) as GameObject;
+            GameObject button = Instantiate(prefabButton);
             button.transform.SetParent(buttonContainer);
 
             button.name = "LEVEL " + (i + 1);
@@ -78,7 +78,7 @@ public class LevelSelectionController : MonoBehaviour {
     public void EditLevelInfo() {
         for (int i = 0; i < numberOfLevels; i++) {
 
-            if (!(Highscores.singletonInstance.GetListToUse() == null)) {
+            if (Highscores.singletonInstance.GetListToUse() != null) {
                 listButtonLevel[i].GetComponent<ButtonInfo>().textPercent.text = Highscores.singletonInstance.GetListToUse()[i].ToString("F2") + "%";
                 listButtonLevel[i].GetComponent<ButtonInfo>().text.text = "Level " + (i + 1);
 

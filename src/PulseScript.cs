@@ -43,8 +43,7 @@ public class PulseScript : MonoBehaviour {
 	}
 	public void switchLerpValues(){
 		Vector3 tempStart=lerpStart;
-		Vector3 tempEnd=lerpEnd;
-		lerpStart=tempEnd;
+		lerpStart=lerpEnd;
 		lerpEnd=tempStart;
 		counter++;
 		// After a full cycle, stops unless dontTurnOff is set.

@@ -89,8 +89,7 @@ public class Spawner : MonoBehaviour {
 
 
 	public int GetRandomNumber(int a,int b){
-		int number=Random.Range(a,b);
-		return number;
+		return Random.Range(a,b);
 	}
 
 	IEnumerator TurnOffIsLong(){
@@ -136,8 +135,7 @@ public class Spawner : MonoBehaviour {
 			size=8;
 		}
 		// Keeps the current pooled piece's x and z scale and replaces only the height.
-		Vector3 spawnSize=new Vector3(enemyList[enemyIndex].transform.localScale.x,size,enemyList[enemyIndex].transform.localScale.z);
-		return spawnSize;
+		return new Vector3(enemyList[enemyIndex].transform.localScale.x,size,enemyList[enemyIndex].transform.localScale.z);
 	}
 
 
