@@ -78,13 +78,13 @@ public class Highscores : MonoBehaviour
 
     	string delimiter = "#";
         // Empty entries are dropped, so the trailing '#' adds no extra score.
-        string[] scores2 = scores.Split(new string[] { delimiter }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] scoreEntries = scores.Split(new string[] { delimiter }, System.StringSplitOptions.RemoveEmptyEntries);
 
 		listToUse.Clear();
-		for(int i = 0; i<scores2.Length;i++)
+		for(int i = 0; i<scoreEntries.Length;i++)
 	    {
 	        // A stored entry that is not a number makes float.Parse throw.
-	        listToUse.Add(float.Parse(scores2[i]));
+	        listToUse.Add(float.Parse(scoreEntries[i]));
         }
 		// A list saved before levels were added gets a zero for each new level.
 		while(listToUse.Count < LevelSelectionController.singletonInstance.numberOfLevels)

@@ -69,9 +69,9 @@ public class JuiceEffects : MonoBehaviour
         isShaking = true;
     }
     
-	public void LerpGameSpeed(float finalSpeedLeft, bool isRight)
+	public void LerpGameSpeed(float finalSpeed, bool isRight)
 	{
-		StartCoroutine(LerpSpeed(finalSpeedLeft, isRight));
+		StartCoroutine(LerpSpeed(finalSpeed, isRight));
 	}
 
 	/// <summary>

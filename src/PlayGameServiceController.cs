@@ -202,19 +202,19 @@ public class PlayGameServiceController : MonoBehaviour {
 	}
 	
 	public void SaveAllAchievements() {
-		string bool0 = string.Empty;
+		string data = string.Empty;
 		// Writes the same format LoadAchievementsData reads, with no trailing slash.
 		for(int i =0; i < hasBeenUnlocked.Length; i ++) {
 			if(hasBeenUnlocked[i] == true) {
-				bool0 += "1";
+				data += "1";
 			}else {
-				bool0 += "0";
+				data += "0";
 			}
 			if(i < hasBeenUnlocked.Length - 1) {
-				bool0 += "/";
+				data += "/";
 			}
 		}
-		PlayerPrefs.SetString ("pa", bool0);
+		PlayerPrefs.SetString ("pa", data);
 	}
 
 }

@@ -174,7 +174,7 @@ public class Spawner : MonoBehaviour {
 			return;
 		}
 		Vector3 spawnSize=GetSpawnSize();
-		TeamType spawnType=GetTeamType();
+		TeamType teamType=GetTeamType();
 		Vector3 spawnPosition=new Vector3(GetEnemySpawnPosition(),spawnPosY,0);
 
 		bool rightFirst=true;
@@ -187,7 +187,7 @@ public class Spawner : MonoBehaviour {
 		if(GameSettings.screenStyle==ScreenStyle.right||GameSettings.screenStyle==ScreenStyle.both){
 			if(!rightFirst)
 				spawnPosition.x=-spawnPosition.x;
-			SpawnAnEnemy(spawnType,spawnSize,spawnPosition);
+			SpawnAnEnemy(teamType,spawnSize,spawnPosition);
 		}
 		if(hasLong){
 			curLong++;
@@ -197,16 +197,16 @@ public class Spawner : MonoBehaviour {
 		}
 
 		if(GameSettings.spawnType==SpawnType.mixed)
-			spawnType=GetTeamType();
+			teamType=GetTeamType();
 
 		if(GameSettings.screenStyle==ScreenStyle.left||GameSettings.screenStyle==ScreenStyle.both){
 			if(!hasLong){
 				// Mirrors x so the second piece lands in the opposite lane.
 				spawnPosition.x=-spawnPosition.x;
-				SpawnAnEnemy(spawnType,spawnSize,spawnPosition);
+				SpawnAnEnemy(teamType,spawnSize,spawnPosition);
 			}
 			if(hasLong)
-				SpawnCounters(rightFirst,spawnType,spawnSize);
+				SpawnCounters(rightFirst,teamType,spawnSize);
 		}
 
 
@@ -226,17 +226,17 @@ public class Spawner : MonoBehaviour {
 			pos.x=-pos.x;
 		return pos;
 	}
-	public void SpawnAnEnemy(TeamType myTeamType,Vector3 spawnSize,Vector3 spwanPos){
+	public void SpawnAnEnemy(TeamType myTeamType,Vector3 spawnSize,Vector3 spawnPos){
 		// If the next pooled piece is still in play this spawn is dropped and the index does not
 		// advance.
 		if(enemyList[enemyIndex].activeInHierarchy){
 			return;
 		}
 		// Raises the piece by half its height so its bottom edge sits at the spawn line.
-		spwanPos.y+=(spawnSize.y/2f);
+		spawnPos.y+=(spawnSize.y/2f);
 		enemyList[enemyIndex].GetComponent<EnemyAi>().AssignTeamType(myTeamType);
 		enemyList[enemyIndex].transform.localScale=spawnSize;
-		enemyList[enemyIndex].transform.position=spwanPos;
+		enemyList[enemyIndex].transform.position=spawnPos;
 		enemyList[enemyIndex].SetActive(true);
 		AddAndCheckForEnemyIndex();
 	}
