@@ -108,7 +108,7 @@ public class Highscores : MonoBehaviour
     }
    public string GetPrefToUse()
     {
-		string prefToUse = "ls";
+		string prefToUse = Property.prefScores;
 
     	if(GameSettings.difficultyMode == DifficultyMode.newbie)
     		prefToUse += "newb";

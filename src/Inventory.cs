@@ -154,7 +154,7 @@ public class Inventory : MonoBehaviour {
     public void AddMoney(float i)
     {
         money += i;
-        PlayerPrefs.SetFloat("cv", money);
+        PlayerPrefs.SetFloat(Property.prefMoney, money);
     }
 
 
@@ -163,7 +163,7 @@ public class Inventory : MonoBehaviour {
     /// </summary>
     public void LoadMoney()
     {
-        money = PlayerPrefs.GetFloat("cv");
+        money = PlayerPrefs.GetFloat(Property.prefMoney);
       
     }
 }

@@ -37,10 +37,10 @@ public class ItemGenerator : MonoBehaviour {
 			newItem.myCost=itemsInfos[i].myCost;
 
 			items.Add(newItem);
-			if(PlayerPrefs.HasKey("pi"+newItem.myId.ToString())){
+			if(PlayerPrefs.HasKey(Property.prefItems+newItem.myId.ToString())){
 				// Saved value is quantity, "*", level; a value lacking either part throws on
 				// parse.
-				string[] vals=PlayerPrefs.GetString("pi"+newItem.myId.ToString()).Split(strSeperator.ToCharArray());
+				string[] vals=PlayerPrefs.GetString(Property.prefItems+newItem.myId.ToString()).Split(strSeperator.ToCharArray());
 				newItem.myQuantity=int.Parse(vals[0]);
 				newItem.myLevel=int.Parse(vals[1]);
 			}
@@ -58,7 +58,7 @@ public class ItemGenerator : MonoBehaviour {
 		value+=strSeperator;
 		value+=item.myLevel.ToString();
 
-		key="pi"+item.myId;
+		key=Property.prefItems+item.myId;
 		PlayerPrefs.SetString(key,value);
 	}
 }

@@ -184,8 +184,8 @@ public class PlayGameServiceController : MonoBehaviour {
 	/// </summary>
 	public void LoadAchievementsData() {
 		
-		if(PlayerPrefs.HasKey("pa")) {
-			string data = PlayerPrefs.GetString("pa");
+		if(PlayerPrefs.HasKey(Property.prefAchieve)) {
+			string data = PlayerPrefs.GetString(Property.prefAchieve);
 			
 			// Empty entries are dropped, so a stored empty string leaves every flag unchanged.
 			string [] arrayOfData = data.Split(new string[] { "/" }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -214,7 +214,7 @@ public class PlayGameServiceController : MonoBehaviour {
 				data += "/";
 			}
 		}
-		PlayerPrefs.SetString ("pa", data);
+		PlayerPrefs.SetString (Property.prefAchieve, data);
 	}
 
 }

@@ -73,7 +73,7 @@ public class SoundController : MonoBehaviour
 			state = 1;
 
 		// Saved as 1 for muted, 0 for sound on; a missing key reads 0, so sound is on by default.
-		PlayerPrefs.SetInt("pm",state);
+		PlayerPrefs.SetInt(Property.prefAudio,state);
 	}
 
 	public void UpdateMute()
@@ -93,7 +93,7 @@ public class SoundController : MonoBehaviour
 	{
 		bool state = false;
 
-		if(PlayerPrefs.GetInt("pm") == 0)
+		if(PlayerPrefs.GetInt(Property.prefAudio) == 0)
 		{
 			state = false;
 		}
