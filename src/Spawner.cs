@@ -304,7 +304,7 @@ public class Spawner : MonoBehaviour {
 			colorIndex=0;
 
 		float limit=.4f;
-		float limit1=11;
+		float moveSpeedLimit=11;
 
 		// Spawn delay drops 0.1 per wave while it is at least 0.5 divided by the global factor;
 		// move speed rises by 1 up to 11.
@@ -313,7 +313,7 @@ public class Spawner : MonoBehaviour {
 		if(Difficulty.enemySpawnSpeed>=limit)
 			Difficulty.enemySpawnSpeed-=.1f;
 		
-		if(Difficulty.enemyMoveSpeed<limit1)
+		if(Difficulty.enemyMoveSpeed<moveSpeedLimit)
 			Difficulty.enemyMoveSpeed+=1;
 
 		currencyList[currencyIndex].transform.position=new Vector3(positions[1],spawnPosY,0);
